@@ -1,0 +1,38 @@
+using System.Reflection;
+using JalveTia.Comp;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts each test from a clean engine, as a new install of the game would.</summary>
+static class Engine
+{
+    /// <summary>A rank server address where nothing listens.</summary>
+    public const string NoServer = "http://127.0.0.1:9/ranks/";
+
+    /// <summary>Starts the game with nothing saved and waits one second (into Main).</summary>
+    public static void Start(string rankUrl = NoServer)
+    {
+        Clean();
+        PlayerPrefs.DeleteAll();
+        Host.Start(null, rankUrl);
+        Host.Wait(1);
+    }
+
+    /// <summary>Quits and starts the game again with what the last run saved.</summary>
+    public static void Restart()
+    {
+        Clean();
+        Host.Start(null, NoServer);
+        Host.Wait(1);
+    }
+
+    public static void Clean()
+    {
+        Singletons.Clear();
+        UnityEngine.Player.Reset();
+        AndroidJavaObject.PendingVideo = null;
+        typeof(GameData).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+}
