@@ -359,6 +359,7 @@ public class DailyBonusManager : MonoBehaviour
     {
         Debug.LogError("领取第七天奖励。。。。。。。。");
         AudioManager.Instance.PlayAudioEffectB("button-yin-xiao");
+        StartCoroutine(LoadJiangliUI());
 
         _SuoUI[6].SetActive(false);
         _LingquUI[6].SetActive(false);

@@ -14,6 +14,7 @@ public static partial class Scenes
     public static void Register()
     {
         SceneManager.AddScene("Boot", BuildBoot);
+        SceneManager.AddScene("Main", BuildMain);
     }
 
     static void BuildBoot()

@@ -20,10 +20,14 @@ static class Engine
         Host.Wait(1);
     }
 
-    /// <summary>Quits and starts the game again with what the last run saved.</summary>
-    public static void Restart()
+    /// <summary>Quits and starts the game again with what the last run saved, changed by before.</summary>
+    public static void Restart(System.Action before = null)
     {
         Clean();
+        if (before != null)
+        {
+            before();
+        }
         Host.Start(null, NoServer);
         Host.Wait(1);
     }
