@@ -1417,7 +1417,7 @@ public class CarManager : MonoBehaviour
                     Debug.LogError("=====MISSING！=====");
                     TishiyuUIAnimator.SetTrigger("Missing");
                     TodoBeforeDeath();
-                    Death();  //死亡
+                    if (_isFirstRelive) CheckReLive(); else Death();  //死亡
                     return;
                 }
                 isRun = false;
@@ -1482,7 +1482,7 @@ public class CarManager : MonoBehaviour
                     Debug.LogError("=====MISSING！=====");
                     TishiyuUIAnimator.SetTrigger("Missing");
                     TodoBeforeDeath();
-                    Death();  //死亡
+                    if (_isFirstRelive) CheckReLive(); else Death();  //死亡
                     return;
                 }
                 isRun = false;
@@ -1508,7 +1508,7 @@ public class CarManager : MonoBehaviour
                     }
                     _currentScore = 0;
                     TodoBeforeDeath();
-                    Death();
+                    if (_isFirstRelive) CheckReLive(); else Death();
                     return;
                 }
 

@@ -53,7 +53,7 @@ public class CircleProcess : MonoBehaviour
             _FuhuoUI.SetActive(false);
         }
     }
-    void FuhuoCallback()
+    void videoCallBack()
     {
 
         CarManager.instance.PlayTween();

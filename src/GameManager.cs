@@ -132,6 +132,7 @@ public class GameManager : MonoBehaviour
             Destroy(cameraAnima);
             isMove = true;
         }
+       if (isMove) CameraControl();
     }
     void CameraControl()
     {
