@@ -15,6 +15,7 @@ public static partial class Scenes
     {
         SceneManager.AddScene("Boot", BuildBoot);
         SceneManager.AddScene("Main", BuildMain);
+        SceneManager.AddScene("Carport", BuildCarport);
         SceneManager.AddScene("Game", BuildGame);
     }
 
