@@ -1,6 +1,7 @@
 using System.Reflection;
 using JalveTia.Comp;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -38,5 +39,22 @@ static class Engine
         UnityEngine.Player.Reset();
         AndroidJavaObject.PendingVideo = null;
         typeof(GameData).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    public static string Label(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
+    }
+
+    public static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    /// <summary>Clicks the active object name, then runs seconds of frames.</summary>
+    public static void Press(string name, float seconds = 0.1f)
+    {
+        Assert.Equal(string.Empty, Host.Click(name));
+        Host.Wait(seconds);
     }
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Engine;
 
 /// <summary>The race, entered from Main's start button and played frame by frame as a person plays it.</summary>
 public class GameTests
@@ -101,16 +102,6 @@ public class GameTests
             pieces[i] = hit.collider.transform.parent.parent.name.Replace("(Clone)", string.Empty);
         }
         return pieces;
-    }
-
-    static string Label(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
-    static bool Shown(string name)
-    {
-        return GameObject.Find(name) != null;
     }
 
     /// <summary>The call-outs (Perfect, Too soon...) shown over the race so far.</summary>

@@ -3,25 +3,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Engine;
 
 public class MainTests
 {
-    static string Label(string name)
-    {
-        return GameObject.Find(name).GetComponent<Text>().text;
-    }
-
-    static bool Shown(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
-    static void Press(string name, float seconds = 0.1f)
-    {
-        Assert.Equal(string.Empty, Host.Click(name));
-        Host.Wait(seconds);
-    }
-
     static AudioSource[] Channels()
     {
         return AudioManager.Instance.gameObject.GetComponents<AudioSource>();
