@@ -4,8 +4,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 
     public enum TouchPhase

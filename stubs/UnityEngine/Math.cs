@@ -80,11 +80,6 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
-        public static float Dot(Vector3 a, Vector3 b)
-        {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
-        }
-
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -112,26 +107,6 @@ namespace UnityEngine
         }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                Vector3 f = this * Vector3.forward;
-                Vector3 u = this * Vector3.up;
-                float pitch = (float)Math.Asin(Mathf.Clamp(-f.y, -1, 1)) * Mathf.Rad2Deg;
-                float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
-                Vector3 r = Quaternion.Inverse(Euler(pitch, yaw, 0)) * u;
-                float roll = (float)Math.Atan2(-r.x, r.y) * Mathf.Rad2Deg;
-                return new Vector3(Repeat360(pitch), Repeat360(yaw), Repeat360(roll));
-            }
-        }
-
-        static float Repeat360(float a)
-        {
-            a %= 360f;
-            return a < 0 ? a + 360f : a;
-        }
 
         static Quaternion AngleAxis(float angle, Vector3 axis)
         {
@@ -291,11 +266,9 @@ namespace UnityEngine
 
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static float Abs(float f) { return Math.Abs(f); }
 
         public static float Clamp(float value, float min, float max)
         {
