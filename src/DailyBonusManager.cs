@@ -264,6 +264,7 @@ public class DailyBonusManager : MonoBehaviour
             after += _JiangliZuanshiNum;
         }
         PlayerPrefs.SetInt("Diamond", after);
+        isDoubleDiamond = false;
         _JiangliUI.SetActive(false);
         // The old and new totals are both passed, so the display can animate from one to the
         // other. The prefs are already updated before this call.

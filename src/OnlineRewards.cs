@@ -64,8 +64,9 @@ public class OnlineRewards : MonoBehaviour
         //如果在线时间在跨天了，那么就让index变成0，重新领取。
         if (DailyBonusManager.instance.CheckLastLogIn() == 1) {
            _index = 0;
-           // Saved before the read at 76 so the cross-day reset is what gets loaded.
+           // Saved before the reads below so the cross-day reset is what gets loaded.
            PlayerPrefs.SetInt("OnlineIndex",_index);
+           PlayerPrefs.SetFloat("OnlineTime", _timeList[_index]);
         }
         OpenJiangli.SetActive(false);
         _OpenboxUI.SetActive(false);
@@ -122,6 +123,9 @@ public class OnlineRewards : MonoBehaviour
     //打开宝箱，获取奖励。
     public void OpenOnlineRewardsUI()
     {
+        _DiamondNum = _diamondNum[_index];
+        _OnlineDiamondNum.text = "钻石 x" + _DiamondNum;
+        _isNoubleRewards = false;
         StartCoroutine(LoadOnlineRewards());
     }
 
@@ -138,7 +142,7 @@ public class OnlineRewards : MonoBehaviour
     public void GetRewards()
     {
         AudioManager.Instance.PlayAudioEffectA("dian-ji-ling-qu-yin-xiao",true);
-        OnlineTime.gameObject.SetActive(true);
+        OnlineTime.gameObject.SetActive(_index < 4);
         _JiangliUI.SetActive(false);
         OpenJiangli.SetActive(false);
         _ZuanshiNum = PlayerPrefs.GetInt("Diamond", 0);

@@ -89,6 +89,7 @@ public class WatchForDiamonds : MonoBehaviour
         Debug.Log("视频回调");
         // The total is saved before the animation starts, so the reward persists even if the
         // screen closes mid-animation. With _getDiamond 100, 250 counts up to 350.
+        _diamond = PlayerPrefs.GetInt("Diamond", 0);
         int x = _diamond;
         _diamond += _getDiamond;
         int y = _diamond;

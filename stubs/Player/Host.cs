@@ -17,13 +17,16 @@ public static class Host
     /// <summary>Every Debug message of this run, as "Type: message".</summary>
     public static readonly List<string> Log = new List<string>();
 
-    /// <summary>The rank server's address given with --rank-url, or null.</summary>
+    /// <summary>Where the rank login goes unless --rank-url is given: the README's rank server on this machine.</summary>
+    public const string DefaultRankUrl = "http://127.0.0.1:5080/ranks/";
+
+    /// <summary>The rank server's address given with --rank-url, or DefaultRankUrl.</summary>
     public static string RankUrl;
 
     /// <summary>Registers the scenes and loads Boot. dataDir holds prefs and Player.log; null keeps both in memory.</summary>
     public static void Start(string dataDir, string rankUrl)
     {
-        RankUrl = rankUrl;
+        RankUrl = rankUrl ?? DefaultRankUrl;
         Log.Clear();
         if (!s_listening)
         {

@@ -32,11 +32,7 @@ public static partial class Scenes
         root.AddComponent<LocalData>().carInfoConfig = configs.CarInfoConfig;
         root.AddComponent<CurrentLocalData>().currentCarInfoConfig = configs.CurrentCarInfoConfig;
         root.AddComponent<LoginEveryLocalData>().loginEveryDayInfoConfig = configs.LoginEveryDayInfoConfig;
-        Net net = root.AddComponent<Net>();
-        if (Host.RankUrl != null)
-        {
-            net.url = Host.RankUrl;
-        }
+        root.AddComponent<Net>().url = Host.RankUrl;
         new GameObject("Loader").AddComponent<LoadScene>();
     }
 

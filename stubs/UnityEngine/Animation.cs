@@ -1,4 +1,5 @@
-// Stand-in for Unity's Animator and legacy Animation: no clips exist, every state or clip lasts 1 s of scaled time.
+// Stand-in for Unity's Animator and legacy Animation: no clips exist, every state or clip lasts 1 s of scaled time;
+// an Animator that is not active and enabled plays nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -56,6 +57,10 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
+            if (!enabled || !gameObject.activeInHierarchy)
+            {
+                return new AnimatorStateInfo(null, 0f);
+            }
             return new AnimatorStateInfo(m_state, m_state == null ? 0f : (Time.time - m_enterTime) / StateLength);
         }
 

@@ -382,6 +382,7 @@ public class GameTests
         Assert.Equal(string.Empty, Host.Click("Next"));
         Host.Frames(1);
         Assert.True(Shown("OpenBoxUI"));
+        Assert.False(Enabled("Restart") || Enabled("Return") || Enabled("Garage") || Enabled("FreeCar"));
         Host.Wait(2.1f);
         Assert.Equal((score + score / 5).ToString(), Label("OverScoreText"));
         Assert.True(Shown("TishiUI"));
@@ -393,7 +394,10 @@ public class GameTests
         Host.Wait(1);
         Assert.Equal("钻石 x200", Label("DiamondText"));
         Assert.Equal(string.Empty, Host.Click("Close"));
-        Host.Wait(2.5f);
+        Host.Wait(0.5f);
+        Assert.False(Enabled("Restart") || Enabled("Return") || Enabled("Garage") || Enabled("FreeCar"));
+        Host.Wait(2f);
+        Assert.True(Enabled("Restart") && Enabled("Return") && Enabled("Garage") && Enabled("FreeCar"));
         Assert.Equal(200, PlayerPrefs.GetInt("Diamond"));
         Assert.Equal("200", Label("ZuanshiNum"));
         Assert.Equal(2, PlayerPrefs.GetInt("Lv"));

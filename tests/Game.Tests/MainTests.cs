@@ -110,6 +110,7 @@ public class MainTests
         Assert.Equal(1, PlayerPrefs.GetInt("LogInNum"));
         Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), PlayerPrefs.GetString("LastLogIn"));
         Assert.False(Shown("ClaimDay2"));
+        StartOnANewDay(1);
 
         Press("ClaimDay1", 1);
         Assert.True(Shown("DailyOpenbox"));
@@ -128,6 +129,12 @@ public class MainTests
         Assert.False(Shown("MeiriJiangliUI"));
         Host.Wait(2.5f);
         Assert.Equal("200", Label("ZuanshiNum"));
+
+        Press("DailyBonus");
+        Press("ClaimDay2", 2);
+        Assert.Equal("钻石 x200", Label("DailyDiamondNum"));
+        Press("DailyClose");
+        Assert.Equal(400, PlayerPrefs.GetInt("Diamond"));
     }
 
     [Fact]
@@ -173,21 +180,29 @@ public class MainTests
         Press("CloseDailyBonus");
         Press("OnlineChest", 2);
         Assert.Equal("钻石 x20", Label("OnlineDiamondNum"));
-        Press("OnlineGet", 1);
-        Assert.Equal(20, PlayerPrefs.GetInt("Diamond"));
-        Assert.Equal(1, PlayerPrefs.GetInt("OnlineIndex"));
-        Assert.Equal("09:59", Label("OnlineTime"));
-
-        Engine.Restart(() => PlayerPrefs.SetFloat("OnlineTime", 0.5f));
-        Assert.True(Shown("OnlineChest"));
-        Press("OnlineChest", 2);
         Press("OnlineDouble");
         Host.Watch();
         Host.Wait(0.1f);
+        Assert.Equal("钻石 x40", Label("OnlineDiamondNum"));
+        Press("OnlineGet", 1);
+        Assert.Equal(40, PlayerPrefs.GetInt("Diamond"));
+        Assert.Equal(1, PlayerPrefs.GetInt("OnlineIndex"));
+        Assert.Equal("09:59", Label("OnlineTime"));
+
+        Host.Wait(600);
+        Assert.True(Shown("OnlineChest"));
+        Press("OnlineChest", 2);
+        Assert.Equal("钻石 x30", Label("OnlineDiamondNum"));
+        Press("OnlineDouble");
+        Assert.StartsWith("watched", Host.Watch());
+        Host.Wait(0.1f);
         Assert.Equal("钻石 x60", Label("OnlineDiamondNum"));
         Press("OnlineGet");
-        Assert.Equal(80, PlayerPrefs.GetInt("Diamond"));
+        Assert.Equal(100, PlayerPrefs.GetInt("Diamond"));
         Assert.Equal(1200f, PlayerPrefs.GetFloat("OnlineTime"));
+
+        Engine.Restart();
+        Assert.Equal("19:59", Label("OnlineTime"));
     }
 
     [Fact]
@@ -199,11 +214,16 @@ public class MainTests
         Press("OnlineChest", 2);
         Assert.Equal("钻石 x100", Label("OnlineDiamondNum"));
         Press("OnlineGet");
+        Assert.False(Shown("OnlineTime"));
         Engine.Restart();
         Assert.False(Shown("OnlineTime"));
         Assert.False(Shown("OnlineChest"));
 
-        StartOnANewDay(1);
+        Engine.Restart(() =>
+        {
+            PlayerPrefs.SetFloat("OnlineTime", 1195);
+            PlayerPrefs.SetString("LastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
+        });
         Assert.Equal(0, PlayerPrefs.GetInt("OnlineIndex"));
         Assert.True(Shown("OnlineChest"));
     }
@@ -212,15 +232,16 @@ public class MainTests
     public void WatchingAVideoAddsAHundredDiamonds()
     {
         Engine.Start();
-        Press("CloseDailyBonus");
+        Press("ClaimDay1", 2);
+        Press("DailyClose");
         Press("WatchVideo");
         Assert.Equal("watched WatchForDiamondsWatchForDiamonds", Host.Watch());
         Host.Wait(0.1f);
-        Assert.Equal(100, PlayerPrefs.GetInt("Diamond"));
+        Assert.Equal(200, PlayerPrefs.GetInt("Diamond"));
         Host.Wait(1.5f);
         Assert.Equal("钻石 x100", Label("WatchDiamondNum"));
         Host.Wait(4.5f);
-        Assert.Equal("100", Label("ZuanshiNum"));
+        Assert.Equal("200", Label("ZuanshiNum"));
     }
 
     [Fact]

@@ -6,6 +6,10 @@ public class RankTests
     [Fact]
     public void BootLogsThePlayerInAtTheRankServer()
     {
+        Engine.Start(null);
+        Assert.Equal(Host.DefaultRankUrl, Net._Instance.url);
+        Assert.Contains("Error: 错误..", Host.Log);
+
         RankServer server = new RankServer();
         server.Start(0);
         try
