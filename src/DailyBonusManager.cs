@@ -365,6 +365,8 @@ public class DailyBonusManager : MonoBehaviour
         _SuoUI[6].SetActive(false);
         _LingquUI[6].SetActive(false);
         _YilingUI[6].SetActive(true);
+        _JiangliZuanshiNum = 0;
+        _JiangliDiamondNum.text = "钻石 x" + _JiangliZuanshiNum;
         // _logInNum / 7 selects the reward for the week. A quotient of 1 (counts 7 to 13) unlocks
         // car entry 0, and a quotient of 2 (counts 14 to 20) unlocks entry 1. Any other quotient
         // sets the day-seven amount to 1000 diamonds and marks entry 2.

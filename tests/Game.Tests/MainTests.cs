@@ -157,9 +157,16 @@ public class MainTests
     public void SeventhDayRewardDependsOnTheWeek()
     {
         Engine.Start();
+        StartOnANewDay(5);
         StartOnANewDay(6);
-        Press("ClaimDay7");
+        Press("ClaimDay6", 2);
+        Press("DailyClose");
+        Press("DailyBonus");
+        Press("ClaimDay7", 2);
         Assert.Equal("车型4", Label("Day7Num0"));
+        Assert.Equal("钻石 x0", Label("DailyDiamondNum"));
+        Press("DailyClose");
+        Assert.Equal(600, PlayerPrefs.GetInt("Diamond"));
         Assert.Equal(new[] { 1, 0, 0 }, LocalData.instance.GetData(3).IsHave);
 
         StartOnANewDay(13);
@@ -170,7 +177,7 @@ public class MainTests
         Press("ClaimDay7", 2);
         Assert.Equal("钻石 x1000", Label("DailyDiamondNum"));
         Press("DailyClose");
-        Assert.Equal(1000, PlayerPrefs.GetInt("Diamond"));
+        Assert.Equal(1600, PlayerPrefs.GetInt("Diamond"));
     }
 
     [Fact]
