@@ -522,7 +522,7 @@ public class CarManager : MonoBehaviour
                 _currentExp = 0;
                 _currentFullExp = 3000;
                 float addExp = _currentFullExp / 50;
-                for (float i = 0; i - _currentFullExp < 0; i += addExp)
+                for (float i = 0; i - 3000 < 0; i += addExp)
                 {
                     _currentExp += addExp;
                     if (_currentExp >= _currentFullExp)
@@ -952,7 +952,7 @@ public class CarManager : MonoBehaviour
                 if (GameManager.instance._IsPlay && Input.GetMouseButton(0))
                 {
                     CurrentScoreText.gameObject.SetActive(true);
-                    // Only the first press in a curve feeds t2. The left release clears
+                    // Only the first press in a curve feeds t2. A release clears
                     // isFirstPutDown, and only the shortSpeedUp, down and plain-road branches set
                     // it back.
                     if (isFirstPutDown)
@@ -1241,7 +1241,7 @@ public class CarManager : MonoBehaviour
                     Debug.LogError("鼠标弹起====================");
                     Time.timeScale = 1f;
                     isDown = false;
-                    t2 += Time.deltaTime;
+                    isFirstPutDown = false;
                     _score += _currentScore;
                     _currentScore = 0;
                     CurrentScoreText.gameObject.SetActive(false);

@@ -37,7 +37,7 @@ public class CircleProcess : MonoBehaviour
         }
         if (currentAmout > targetProcess)
         {
-            currentAmout -= speed;
+            currentAmout -= speed * Time.timeScale;
             // Clamp keeps fillAmount from going below targetProcess/600.
             if (currentAmout < targetProcess)
             {
@@ -63,8 +63,8 @@ public class CircleProcess : MonoBehaviour
     }
 
     /// <summary>
-    /// Pauses via timeScale 0, so the tick coroutine's scaled WaitForSeconds stalls; Update still
-    /// drains because the decrement is per frame, not scaled by deltaTime.
+    /// Pauses via timeScale 0, so the tick coroutine's scaled WaitForSeconds stalls and Update's
+    /// drain, scaled by timeScale, stops until the video's callback.
     /// </summary>
     public void GuankanFuhuo()
     {

@@ -80,9 +80,9 @@ public class CarInfoConfig : AbstractConfig
                 _CarInfo.Clear();
             }
             string result = GameData.Instance.GetString(key, string.Empty);
-            // The list is replaced, not refilled, so the Clear above affects only the old list
-            // object.
-            _CarInfo = JsonUtility.FromJson<CarInfoConfig>(result)._CarInfo;
+            // The saved JSON is read back over this asset. The list is replaced, not refilled, so
+            // the Clear above affects only the old list object.
+            JsonUtility.FromJsonOverwrite(result, this);
             initDict();
         }
         else
@@ -168,7 +168,7 @@ public class CurrentCarInfoConfig : AbstractConfig
                 _CurrentCarInfo.Clear();
             }
             string result = GameData.Instance.GetString(key, string.Empty);
-            _CurrentCarInfo = JsonUtility.FromJson<CurrentCarInfoConfig>(result)._CurrentCarInfo;
+            JsonUtility.FromJsonOverwrite(result, this);
             initDict();
         }
         else
@@ -251,7 +251,7 @@ public class LevelConfig : AbstractConfig
                 _LevelInfo.Clear();
             }
             string result = GameData.Instance.GetString(key, string.Empty);
-            _LevelInfo = JsonUtility.FromJson<LevelConfig>(result)._LevelInfo;
+            JsonUtility.FromJsonOverwrite(result, this);
             initDict();
         }
         else

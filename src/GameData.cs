@@ -51,9 +51,9 @@ public class GameData
             string[] strAry = encryptValue.Split(new string[] { _bigDelimiter }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string datas in strAry)
             {
-                string[] strValue = datas.Split(new string[] { _smallDelimiter }, StringSplitOptions.RemoveEmptyEntries);
-                // Records without exactly three parts are dropped. This includes an empty value,
-                // which RemoveEmptyEntries removes, and a key or value containing a delimiter.
+                string[] strValue = datas.Split(new string[] { _smallDelimiter }, StringSplitOptions.None);
+                // Records without exactly three parts are dropped, such as a key or value
+                // containing a delimiter.
                 if (strValue.Length != 3)
                 {
                     continue;
@@ -78,7 +78,7 @@ public class GameData
     /// </summary>
     public void Save()
     {
-        // _needSave is never reset. Once any SetInt or SetString has run, every later Save
+        // _needSave is never reset. Once any SetInt, SetString or SetBool has run, every later Save
         // rewrites the whole store.
         if (!_needSave)
         {
@@ -169,9 +169,11 @@ public class GameData
     }
     public void ClearData()
     {
-        // Deletes every PlayerPrefs key, including the time entry, but leaves the in-memory
-        // dictionaries as they are. A later set therefore writes them back.
+        // Deletes every PlayerPrefs key, including the time entry, and empties the in-memory
+        // dictionaries so a later set does not write the old values back.
         PlayerPrefs.DeleteAll();
+        _dictIntData.Clear();
+        _dictStrData.Clear();
     }
     #endregion
 
@@ -179,10 +181,10 @@ public class GameData
 
     public void SetBool(string key, bool value)
     {
-        // Bools are kept in the string dictionary as "True" or "False". This method does not set
-        // _needSave, so the value is written only if an int or string was set earlier. bool.Parse
-        // throws if the key holds another string.
+        // Bools are kept in the string dictionary as "True" or "False". bool.Parse throws if the
+        // key holds another string.
         _dictStrData[key] = value.ToString();
+        _needSave = true;
         Save();
     }
 

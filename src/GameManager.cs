@@ -85,8 +85,7 @@ public class GameManager : MonoBehaviour
         // IsGame is false.
         Camera.transform.SetParent(Cartransform);
         mScoreSequence = DOTween.Sequence();
-        // Auto-kill is off so the sequence survives after its tweens finish and later AddNum calls
-        // can keep appending to it.
+        // Auto-kill is off so the sequence survives until AddNum or OnDestroy kills it.
         mScoreSequence.SetAutoKill(false);
     }
 
@@ -99,6 +98,11 @@ public class GameManager : MonoBehaviour
         AudioManager.Instance.StopAudioEffectA();
         AudioManager.Instance.StopAudioEffectB();
         StopAllCoroutines();
+    }
+
+    private void OnDestroy()
+    {
+        mScoreSequence.Kill();
     }
 
 
@@ -473,9 +477,11 @@ public class GameManager : MonoBehaviour
         {
             AudioManager.Instance.PlayAudioEffectA("shu-zi-gun-dong-yin-xiao");
         }
-        // Each call appends to the single sequence built in Start, so tweens play one after
-        // another rather than at once; on the death path the score count runs first and the
-        // diamond count only starts when it ends.
+        // A started sequence takes no more appends, so each call completes and kills the last
+        // count and starts a new sequence; a diamond count that starts while the score still
+        // counts first shows the final score.
+        mScoreSequence.Kill(true);
+        mScoreSequence = DOTween.Sequence();
         mScoreSequence.Append(DOTween.To(delegate (float value)
         {
             // Floors the tweened float so the label shows whole numbers, e.g. 37.8 during a 0 to

@@ -101,13 +101,13 @@ public class LocalData : MonoBehaviour
                 }
 
                 LitJson.JsonData _Beishu = _Info[i]["Beishu"];
-                for (int j = 0; j < _Time.Count; j++)
+                for (int j = 0; j < _Beishu.Count; j++)
                 {
                     _localCarInfo.Beishu.Add(int.Parse(_Beishu[j].ToString()));
                 }
 
                 LitJson.JsonData _IsHave = _Info[i]["IsHave"];
-                for (int j = 0; j < _Time.Count; j++)
+                for (int j = 0; j < _IsHave.Count; j++)
                 {
                     _localCarInfo.IsHave.Add(int.Parse(_IsHave[j].ToString()));
                 }

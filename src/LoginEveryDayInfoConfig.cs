@@ -49,8 +49,8 @@ public class LoginEveryDayInfoConfig : AbstractConfig {
 
             string loadData = GameData.Instance.GetString(key, string.Empty);
 
-            // Only the list is taken from the object rebuilt from saved JSON.
-            _LoginEveryDayInfo = JsonUtility.FromJson<LoginEveryDayInfoConfig>(loadData)._LoginEveryDayInfo;
+            // The saved JSON is read back over this asset, which replaces the list.
+            JsonUtility.FromJsonOverwrite(loadData, this);
             initDict();
         } else {
             SaveData();

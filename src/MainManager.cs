@@ -13,8 +13,8 @@ public class MainManager : MonoBehaviour
 {
     public static MainManager instance;
     /// <summary>
-    /// Kept alive with SetAutoKill(false) so repeated count-ups can be appended to the same
-    /// sequence instead of each needing a new one.
+    /// The latest count-up. A started sequence takes no more appends, so each count-up completes
+    /// and kills the one before and starts a new sequence.
     /// </summary>
     Sequence mScoreSequence;
 
@@ -170,6 +170,10 @@ public class MainManager : MonoBehaviour
         AudioManager.Instance.StopAudioEffectA();
         AudioManager.Instance.StopAudioEffectB();
     }
+    private void OnDestroy()
+    {
+        mScoreSequence.Kill();
+    }
 
     IEnumerator Wait(int oldScore, int newScore)
     {
@@ -188,8 +192,10 @@ public class MainManager : MonoBehaviour
     {
         AudioManager.Instance.PlayAudioEffectA("shu-zi-gun-dong-yin-xiao");
 
-        // Values are floored so the text shows whole gems, e.g. 12.7 shows 12; appended tweens run
-        // after any earlier ones finish.
+        // Values are floored so the text shows whole gems, e.g. 12.7 shows 12; an earlier count
+        // still running jumps to its end first.
+        mScoreSequence.Kill(true);
+        mScoreSequence = DOTween.Sequence();
         mScoreSequence.Append(DOTween.To(value => {
             float _v = Mathf.Floor(value);
             t.text = _v + string.Empty;
@@ -222,11 +228,13 @@ public class MainManager : MonoBehaviour
     public void ResetSource()
     {
         PlayerPrefs.SetInt("MusicIsOn", 1);
+        MusicIsOn = true;
         AudioManager.Instance.SetAudioBackgroundVolumns(1f);
         MusicOn.SetActive(false);
         MusicOff.SetActive(true);
 
         PlayerPrefs.SetInt("SoundIsOn", 1);
+        SoundIsOn = true;
         AudioManager.Instance.SetAudioEffectVolumns(1f);
         SoundOn.SetActive(false);
         SoundOff.SetActive(true);

@@ -117,6 +117,7 @@ public class RoadControl : MonoBehaviour
                         if (i % 10 < 5)
                         {
                             Debug.LogError("上下坡出现位置超出限制范围！！！！！！！！");
+                            num1--;
                             road.restore();
                             i--;
                             continue;

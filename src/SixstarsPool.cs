@@ -41,6 +41,7 @@ public class SixstarsPool : BaseBehavior
         if (_item == null)
         {
             Debug.LogError("六芒星未找到。。。。。。。。。。。");
+            return null;
         }
             // The effect takes this object's position and rotation.
             _item.m_transform.position = this.m_transform.position;

@@ -76,6 +76,10 @@ public class TrailingEffectPool : BaseBehavior
                 }
 
             }
+            if (_comp_B == null)
+            {
+                return null;
+            }
         }
 
 

@@ -20,8 +20,7 @@ public class WatchForDiamonds : MonoBehaviour
     void Start()
     {
         mScoreSequence = DOTween.Sequence();
-        // Without auto-kill the sequence survives its own completion, so every later reward can
-        // keep appending to this same sequence.
+        // Without auto-kill the sequence survives until AddNum or OnDestroy kills it.
         mScoreSequence.SetAutoKill(false);
         _diamond = PlayerPrefs.GetInt("Diamond", 0);
         _OpenboxUI.SetActive(false);
@@ -34,6 +33,10 @@ public class WatchForDiamonds : MonoBehaviour
     void Update()
     {
         
+    }
+    private void OnDestroy()
+    {
+        mScoreSequence.Kill();
     }
     public void Watching()
     {
@@ -75,6 +78,10 @@ public class WatchForDiamonds : MonoBehaviour
     private void AddNum(Text t, int mOldScore, int newScore, float time)
     {
         AudioManager.Instance.PlayAudioEffectA("shu-zi-gun-dong-yin-xiao");
+        // A started sequence takes no more appends, so each reward completes and kills the last
+        // count and starts a new sequence.
+        mScoreSequence.Kill(true);
+        mScoreSequence = DOTween.Sequence();
         mScoreSequence.Append(DOTween.To((value) =>
         {
             // The tween passes through fractional values, so Floor keeps the label on whole

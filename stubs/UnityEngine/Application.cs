@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using LitJson;
@@ -105,6 +106,25 @@ namespace UnityEngine
                 return default(T);
             }
             return JsonMapper.ToObject<T>(json);
+        }
+
+        // Sets the public fields named in json on an existing object, as the others stay.
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (string.IsNullOrEmpty(json))
+            {
+                return;
+            }
+            Type type = objectToOverwrite.GetType();
+            object read = JsonMapper.ToObject(json, type);
+            foreach (string name in JsonMapper.ToObject(json).Keys)
+            {
+                FieldInfo field = type.GetField(name);
+                if (field != null)
+                {
+                    field.SetValue(objectToOverwrite, field.GetValue(read));
+                }
+            }
         }
     }
 

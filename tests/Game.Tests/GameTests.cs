@@ -186,6 +186,10 @@ public class GameTests
         List<Road> taken = RoadPool.instance.rangeRoadList;
         Assert.Equal(20, taken.Count);
         Assert.All(taken.FindAll(road => !road.gameObject.activeSelf), road => Assert.StartsWith("UpDown", road.name));
+
+        // An Up piece drawn before slot 5 goes back without using up the one allowed.
+        Race(level: 2, seed: 0, everyTime: 4);
+        Assert.Equal("UpDown_0", Pieces()[6]);
     }
 
     [Fact]
@@ -257,6 +261,13 @@ public class GameTests
         Host.Frames(1);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("+10", Label("CurrentScoreText"));
+
+        // Let go at once and pressed again to the curve's end: only the first hold is graded.
+        Press(false);
+        Host.Frames(1);
+        Press(true);
+        Drive(10, () => Below() == "map");
+        Assert.Equal("Combo_lost", LastCallout());
     }
 
     [Fact]
@@ -280,7 +291,9 @@ public class GameTests
 
         Press(false);
         Assert.Equal(string.Empty, Host.Click("Revive"));
-        Host.Frames(1);
+        // The countdown waits while the video plays, however long it takes.
+        Host.Frames(120);
+        Assert.True(Shown("_FuhuoUI"));
         Assert.Equal("watched _FuhuoUICircleProcess", Host.Watch());
         Host.Frames(2);
         Assert.False(Shown("_FuhuoUI"));
@@ -401,6 +414,8 @@ public class GameTests
         Assert.Equal(200, PlayerPrefs.GetInt("Diamond"));
         Assert.Equal("200", Label("ZuanshiNum"));
         Assert.Equal(2, PlayerPrefs.GetInt("Lv"));
+        Assert.Equal(4500f, PlayerPrefs.GetFloat("FullExp"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("CurrentExp"));
     }
 
     [Fact]

@@ -19,15 +19,15 @@ namespace JalveTia.Comp
 		public static T Get<T> (string name) where T : BaseBehavior
         {
             BaseBehavior _this = null;
-            // A missing name leaves _this null, so a new object is created and registered under
-            // that name.
+            // A missing name, or one whose object was destroyed, leaves _this null, so a new object
+            // is created and registered under that name.
             m_singletons.TryGetValue(name, out _this);
             
             if( _this == null )
             {
                 GameObject obj =  new GameObject(name);
                 _this = obj.AddComponent<T>();
-                m_singletons.Add(name, _this);
+                m_singletons[name] = _this;
             }
             
             // If the name was registered with a different type, this returns null.
