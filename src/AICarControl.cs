@@ -28,7 +28,7 @@ public class AICarControl : MonoBehaviour
     private Vector3[] path;
     private GameObject tuoweiEffect;
     private float time2;
-    private float timer1;
+    private float boostTime;
     private Vector3[] path1;
     private List<Vector3> vList = new List<Vector3>();
     private float time1;
@@ -190,10 +190,10 @@ public class AICarControl : MonoBehaviour
     {
         // Only the first collider below the car counts. Tags are matched by substring, so this
         // order decides which branch wins when a tag holds more than one keyword.
-        var ray1 = new Ray(transform.position, -transform.up);
-        if (Physics.Raycast(ray1, out var hit, float.PositiveInfinity))
+        var ray = new Ray(transform.position, -transform.up);
+        if (Physics.Raycast(ray, out var hit, float.PositiveInfinity))
         {
-            Debug.DrawLine(ray1.origin, hit.point, Color.red);
+            Debug.DrawLine(ray.origin, hit.point, Color.red);
             if (hit.collider.tag.Contains("rotateLeft"))
             {
                 // Slerp clamps its factor at 1, so the body eases toward a 45 degree drift yaw.
@@ -253,7 +253,7 @@ public class AICarControl : MonoBehaviour
                 if (hit.collider.tag.Contains("map"))
                 {
                     // Resets the boost timer, so the next speed-up strip shows its trail again.
-                    timer1 = 0;
+                    boostTime = 0;
                     HideEffect();
                     effectTuowei.SetActive(false);
                     effectJiasu.SetActive(false);
@@ -261,10 +261,10 @@ public class AICarControl : MonoBehaviour
 
                 if (hit.collider.tag.Contains("speedUp"))
                 {
-                    timer1 += Time.deltaTime;
+                    boostTime += Time.deltaTime;
                     // Shows the trail for only the first two seconds spent on speed-up surfaces
                     // since the last map hit.
-                    if (timer1 >= 2) effectTuowei.SetActive(false);
+                    if (boostTime >= 2) effectTuowei.SetActive(false);
                     else
                         effectTuowei.SetActive(true);
                     ShowEffect();

@@ -16,7 +16,7 @@ public class CarManager : MonoBehaviour
     public bool _isButtonUp = false;
     private bool _isPassTeach = false;
 
-    [HeaderAttribute("漂移车体转速")]
+    [Header("漂移车体转速")]
     public float RotateSpeed=10;
 
     public List<GameObject> Weideng = new List<GameObject>();
@@ -83,7 +83,7 @@ public class CarManager : MonoBehaviour
     private int _currentScore = 0;
 
     private float timer = 0;
-    private float timer1 = 0;
+    private float playTime = 0;
 
     public GameObject DeadLine;
     public GameObject CarBianshen;
@@ -112,16 +112,16 @@ public class CarManager : MonoBehaviour
 
     private TrailingEffect tuoweiEffect;
     private SixstarsEffect effect;
-    private float t1 = 0;
-    private float t2 = 0;
-    private float t0 = 0;
+    private float curveTime = 0;
+    private float holdTime = 0;
+    private float countdownTime = 0;
 
     private float lastTime;
 
     private int _index;
     private CarInfo car;
 
-    private float timer2 = 0;
+    private float boostTime = 0;
 
     public UnityEngine.UI.Text Level;
     public UnityEngine.UI.Slider Exp;
@@ -211,7 +211,7 @@ public class CarManager : MonoBehaviour
         t = transform.DOPath(path, time, PathType.Linear, PathMode.Sidescroller2D, 10)
                      .SetLookAt(0.001f);  
         t.SetEase(Ease.InOutSine);
-        t0 = 0;
+        countdownTime = 0;
 
         yield return new WaitForSeconds(1f);
         AudioManager.Instance.PlayAudioEffectB("PD_Ready");
@@ -273,13 +273,13 @@ public class CarManager : MonoBehaviour
             return;
         }
 
-        // timer1 counts in-game frames, and the countdown runs only after two seconds of them.
-        // Example: time 60 and t0 15 give lastTime 45, a slider at 0.75 and "45s".
-        timer1 += Time.deltaTime;
-        if (timer1 > 2f)
+        // playTime counts in-game seconds, and the countdown runs only after two seconds of them.
+        // Example: time 60 and countdownTime 15 give lastTime 45, a slider at 0.75 and "45s".
+        playTime += Time.deltaTime;
+        if (playTime > 2f)
         {
-            t0 += Time.deltaTime;
-            lastTime = time - t0;
+            countdownTime += Time.deltaTime;
+            lastTime = time - countdownTime;
             TimeSlider.value = lastTime / time;
             lastGameTime.text = ((int)lastTime).ToString() + "s";
             if (lastTime <= 1)
@@ -288,7 +288,7 @@ public class CarManager : MonoBehaviour
         }
         // Road checks start only after five seconds of play; before that no scoring or death check
         // runs.
-        if (timer1 > 5f)
+        if (playTime > 5f)
         {
             if (_isCatch)
             {
@@ -326,7 +326,7 @@ public class CarManager : MonoBehaviour
         if (other.CompareTag("AICar"))
         {
             // Touching the rival in the first two seconds of play is ignored.
-            if (timer1 < 2)
+            if (playTime < 2)
             {
                 return;
             }
@@ -363,7 +363,7 @@ public class CarManager : MonoBehaviour
             ScoreText.text = _score.ToString();
             if (_score > _bestScore)
             {
-                PlayerPrefs.SetInt("BestScore", (int)_score);
+                PlayerPrefs.SetInt("BestScore", _score);
                 OverBestScore.text = _score.ToString();
                 Debug.LogError("刷新纪录=============");
                 XinjiluUI.SetActive(true);
@@ -752,7 +752,7 @@ public class CarManager : MonoBehaviour
         GameManager.instance.ShowGameoverInDead();
         if (_score > _bestScore)
         {
-            PlayerPrefs.SetInt("BestScore", (int)_score);
+            PlayerPrefs.SetInt("BestScore", _score);
             OverBestScore.text = _score.ToString();
             Debug.LogError("刷新纪录=============");
             XinjiluUI.SetActive(true);
@@ -772,7 +772,7 @@ public class CarManager : MonoBehaviour
     {
         // failPercent is the share of the round already played. Example: time 60 and lastTime 48
         // give 0.2, which counts as an early death.
-        float failPercent = 1 - ((float)lastTime / (float)time);
+        float failPercent = 1 - (lastTime / time);
         Debug.LogError("死亡时间比例：" + failPercent + "==========");
         int Fail = PlayerPrefs.GetInt("less1/4", 0);
         Debug.LogError("少于1/4的次数：" + Fail + "==========");
@@ -853,9 +853,9 @@ public class CarManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Callers zero t1 and t2 right after this, so on later plain-road frames the ratio is 0/0, a
-    /// NaN that fails every comparison, and the grade fires once per curve. With t1 at zero but t2
-    /// above zero the ratio is infinity and counts as Epic.
+    /// Callers zero curveTime and holdTime right after this, so on later plain-road frames the
+    /// ratio is 0/0, a NaN that fails every comparison, and the grade fires once per curve. With
+    /// curveTime at zero but holdTime above zero the ratio is infinity and counts as Epic.
     /// </summary>
     private void CheckTishiyu()
     {
@@ -863,10 +863,11 @@ public class CarManager : MonoBehaviour
         {
             return;
         }
-        // t2 is seconds held during the first press on curve road and t1 is seconds spent on curve
-        // road, so the ratio grades the hold. Example: t1 = 2.0 and t2 = 1.7 give 0.85, which is
-        // Amazing and raises the multiplier by one. The bands are half-open, so at most one fires.
-        if (t2/t1>= 0.9f)
+        // holdTime is seconds held during the first press on curve road and curveTime is seconds
+        // spent on curve road, so the ratio grades the hold. Example: curveTime = 2.0 and
+        // holdTime = 1.7 give 0.85, which is Amazing and raises the multiplier by one. The bands
+        // are half-open, so at most one fires.
+        if (holdTime/curveTime>= 0.9f)
         {
             Debug.LogError("=====EPIC！=====");
             TishiyuUIAnimator.SetTrigger("Epic");
@@ -875,7 +876,7 @@ public class CarManager : MonoBehaviour
             effectPerfectLong.SetActive(true);
             AudioManager.Instance.PlayAudioEffectB("wan-mei-shou-wei-yin-xiao",true);
         }
-        if (t2 / t1 >= 0.8f && t2 / t1 < 0.9f)
+        if (holdTime / curveTime >= 0.8f && holdTime / curveTime < 0.9f)
         {
             Debug.LogError("=====AMAZING!=====");
             TishiyuUIAnimator.SetTrigger("Amazing");
@@ -883,7 +884,7 @@ public class CarManager : MonoBehaviour
             _currentBeishuAnima.SetTrigger("Add");
             AudioManager.Instance.PlayAudioEffectB("perfect-yin-xiao",true);
         }
-        if (t2 / t1 >= 0.7f && t2 / t1 < 0.8f)
+        if (holdTime / curveTime >= 0.7f && holdTime / curveTime < 0.8f)
         {
             Debug.LogError("=====PERFECT!=====");
             TishiyuUIAnimator.SetTrigger("Perfect");
@@ -891,7 +892,7 @@ public class CarManager : MonoBehaviour
             _currentBeishuAnima.SetTrigger("Add");
             AudioManager.Instance.PlayAudioEffectB("perfect-yin-xiao",true);
         }
-        if (t2 / t1 >= 0f && t2 / t1 < 0.7f)
+        if (holdTime / curveTime >= 0f && holdTime / curveTime < 0.7f)
         {
             Debug.LogError("=====COMBO LOST!=====");
             TishiyuUIAnimator.SetTrigger("Combo_lost");
@@ -946,18 +947,18 @@ public class CarManager : MonoBehaviour
                     }
                 }
 
-                t1 += Time.deltaTime;
+                curveTime += Time.deltaTime;
                 isRun = true;
                 GameManager.instance.ResetPoint();
                 if (GameManager.instance._IsPlay && Input.GetMouseButton(0))
                 {
                     CurrentScoreText.gameObject.SetActive(true);
-                    // Only the first press in a curve feeds t2. A release clears
+                    // Only the first press in a curve feeds holdTime. A release clears
                     // isFirstPutDown, and only the shortSpeedUp, down and plain-road branches set
                     // it back.
                     if (isFirstPutDown)
                     {
-                        t2 += Time.deltaTime;
+                        holdTime += Time.deltaTime;
                     }
                     // timer counts held frames, so the multiplier is added on every second frame.
                     // Example: multiplier 3 held for 60 frames adds 90, on top of the 15 granted
@@ -1054,7 +1055,7 @@ public class CarManager : MonoBehaviour
             }
             else if (hit.collider.tag.Contains("leftError"))
             {
-                // The approach zone steers and shows drift effects like a curve but adds no t1,
+                // The approach zone steers and shows drift effects like a curve but adds no curveTime,
                 // score or isRun. A release here does not bank the unbanked points.
                 if (_Level == 1)
                 {
@@ -1172,7 +1173,7 @@ public class CarManager : MonoBehaviour
                     }
                 }
 
-                t1 += Time.deltaTime;
+                curveTime += Time.deltaTime;
                 isRun = true;
                 GameManager.instance.ResetPoint();
                 if (GameManager.instance._IsPlay && Input.GetMouseButton(0))
@@ -1180,7 +1181,7 @@ public class CarManager : MonoBehaviour
                     CurrentScoreText.gameObject.SetActive(true);
                     if (isFirstPutDown)
                     {
-                        t2 += Time.deltaTime;
+                        holdTime += Time.deltaTime;
                     }
                     timer += 1;
                     if (timer % 2 == 0)
@@ -1423,8 +1424,8 @@ public class CarManager : MonoBehaviour
                 isRun = false;
                 isLive = false;
                 CheckTishiyu();
-                t1 = 0;
-                t2 = 0;
+                curveTime = 0;
+                holdTime = 0;
             }
             else if (hit.collider.tag.Contains("Zhongdian"))
             {
@@ -1437,12 +1438,12 @@ public class CarManager : MonoBehaviour
                     _isFirstInRotateEnd = true;
                     _isPutdownInRotate = false;
                 }
-                timer2 += Time.deltaTime;
+                boostTime += Time.deltaTime;
                 AudioManager.Instance.PlayAudioEffectA("jia-su-yin-xiao");
                 GameManager.instance.ChangePoint();
                 ShowEffect();
-                // Same two-second trail rule as the speedUp branch; timer2 is shared between both.
-                if (timer2 >= 2)
+                // Same two-second trail rule as the speedUp branch; boostTime is shared between both.
+                if (boostTime >= 2)
                 {
                     effectTuowei.SetActive(false);
                 }
@@ -1516,22 +1517,22 @@ public class CarManager : MonoBehaviour
                 _ResetQianlun();
                 if (hit.collider.tag.Contains("map"))
                 {                    
-                    timer2 = 0;
+                    boostTime = 0;
                     AudioManager.Instance.PlayAudioEffectA("fa-dong-ji-yin-xiao");
                     GameManager.instance.ResetPoint();
                     HideEffect();
                     effectTuowei.SetActive(false);
                     effectJiasu.SetActive(false);
                 }
-                // timer2 adds up across boost frames and is cleared only on "map" road, so the
+                // boostTime adds up across boost frames and is cleared only on "map" road, so the
                 // trail shows for the first two seconds of a boost stretch.
                 if (hit.collider.tag.Contains("speedUp"))
                 {
-                    timer2 += Time.deltaTime;   
+                    boostTime += Time.deltaTime;   
                     AudioManager.Instance.PlayAudioEffectA("jia-su-yin-xiao");
                     GameManager.instance.ChangePoint();
                     ShowEffect();
-                    if (timer2 >= 2)
+                    if (boostTime >= 2)
                     {
                         effectTuowei.SetActive(false);
                     }
@@ -1547,8 +1548,8 @@ public class CarManager : MonoBehaviour
                 _score += _currentScore;
                 _currentScore = 0;
                 CheckTishiyu();
-                t1 = 0;
-                t2 = 0;
+                curveTime = 0;
+                holdTime = 0;
             }           
 
         }

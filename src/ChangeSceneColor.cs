@@ -33,7 +33,7 @@ public class ChangeSceneColor : MonoBehaviour
     private Texture rotate;
 
     private Material skyboxMaterial;
-    private Color skyboxColor;
+    private Color fogColor;
 
     private float timer;
 
@@ -45,7 +45,7 @@ public class ChangeSceneColor : MonoBehaviour
     private void Awake()
     {
         skyboxMaterial = RenderSettings.skybox;
-        skyboxColor = RenderSettings.fogColor;
+        fogColor = RenderSettings.fogColor;
         guanzhongtai = GuanzhongtaiMaterial.mainTexture;
         fangzi02 = FangziMaterial02.mainTexture;
         fangzi03 = FangziMaterial03.mainTexture;
@@ -127,7 +127,7 @@ public class ChangeSceneColor : MonoBehaviour
         ShanMaterial.mainTexture = shan;
         PlaneMaterial.mainTexture = plane;
         RenderSettings.skybox = skyboxMaterial;
-        RenderSettings.fogColor = skyboxColor;
+        RenderSettings.fogColor = fogColor;
         TuoweiMaterial.mainTexture = tuowei;
     }
 }

@@ -13,7 +13,7 @@ public class CircleProcess : MonoBehaviour
     public GameObject _FuhuoUI;
     public GameObject _TiaoguoBtn;
     [SerializeField] float speed = 1;
-    float currentAmout = 600;
+    float currentAmount = 600;
 
     private void Start()
     {
@@ -22,7 +22,7 @@ public class CircleProcess : MonoBehaviour
     }
     IEnumerator PlaySound()
     {
-        while (currentAmout > targetProcess)
+        while (currentAmount > targetProcess)
         {
             yield return new WaitForSeconds(2);
             AudioManager.Instance.PlayAudioEffectA("fu-huo-dao-ji-shi-yin-xiao", true);
@@ -31,19 +31,19 @@ public class CircleProcess : MonoBehaviour
     private void Update()
     {
         // Skip button shows once 100 units have drained; at speed 1 that is 100 frames.
-        if (currentAmout <= 500)
+        if (currentAmount <= 500)
         {
             _TiaoguoBtn.SetActive(true);
         }
-        if (currentAmout > targetProcess)
+        if (currentAmount > targetProcess)
         {
-            currentAmout -= speed * Time.timeScale;
+            currentAmount -= speed * Time.timeScale;
             // Clamp keeps fillAmount from going below targetProcess/600.
-            if (currentAmout < targetProcess)
+            if (currentAmount < targetProcess)
             {
-                currentAmout = targetProcess;
+                currentAmount = targetProcess;
             }
-            processTrans.GetComponent<Image>().fillAmount =currentAmout/600;
+            processTrans.GetComponent<Image>().fillAmount =currentAmount/600;
         }
         else
         {

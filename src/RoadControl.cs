@@ -82,9 +82,9 @@ public class RoadControl : MonoBehaviour
             // and everyTime 7: (60-14)/7 = 6.57, plus 0.5 floored gives 7 pieces.
             Debug.LogError("时间：" + time + "数量：" + number + "每一段的时间：" + everyTime);
             //限制上下坡次数
-            int num = 1;
+            int maxUpPieces = 1;
             //上下坡次数
-            int num1 = 0;
+            int upPieceCount = 0;
             _ways.Add(_Start);
             for (int i = 0; i < number; i++)
             {
@@ -102,9 +102,9 @@ public class RoadControl : MonoBehaviour
                 {
                     if (i != 0 && road.name.StartsWith("Up"))
                     {
-                        num1++;
-                        // At most num "Up" pieces are accepted after the first slot.
-                        if (num1 > num)
+                        upPieceCount++;
+                        // At most maxUpPieces "Up" pieces are accepted after the first slot.
+                        if (upPieceCount > maxUpPieces)
                         {
                             Debug.LogError("上下坡出现次数超出限制范围！！！！！！！！");
                             road.restore();
@@ -117,7 +117,7 @@ public class RoadControl : MonoBehaviour
                         if (i % 10 < 5)
                         {
                             Debug.LogError("上下坡出现位置超出限制范围！！！！！！！！");
-                            num1--;
+                            upPieceCount--;
                             road.restore();
                             i--;
                             continue;
@@ -167,8 +167,7 @@ public class RoadControl : MonoBehaviour
                 v = new Vector3(v.x, v.y + 0.02f, v.z);
                 // Subtracting Vector3.zero leaves v unchanged, so vList and cars hold the same
                 // points.
-                Vector3 vv = v - Vector3.zero;
-                vList.Add(vv);
+                vList.Add(v - Vector3.zero);
                 cars.Add(v);
             }
         }
@@ -181,8 +180,7 @@ public class RoadControl : MonoBehaviour
             if (i >= 15)
             {
                 aicars.Add(cars[i]);
-                Vector3 vv = cars[i] - Vector3.zero;
-                vList1.Add(vv);
+                vList1.Add(cars[i] - Vector3.zero);
             }
         }
 

@@ -30,9 +30,9 @@ public class SixstarsPool : BaseBehavior
 
     public SixstarsEffect GetEffect()
     {
-        string PoolComp = "Effect";
+        string compName = "Effect";
         // Every call shares the singleton pool named "Effect" and sets the template again.
-        m_compPool = Singletons.Get<Pool_Comp>(PoolComp);
+        m_compPool = Singletons.Get<Pool_Comp>(compName);
         m_compPool.getList<SixstarsEffect>().setTemplate(effect);
         // The pool object follows this object's position.
         m_compPool.transform.position = this.m_transform.position;

@@ -54,9 +54,9 @@ public class TrailingEffectPool : BaseBehavior
         m_compPool.getList<TrailingEffect>().setTemplate(effect);
 
         m_compPool.transform.position = m_transform.position;
-        TrailingEffect _comp_B = m_compPool.takeUnit<TrailingEffect>();
+        TrailingEffect trailingEffect = m_compPool.takeUnit<TrailingEffect>();
 
-        if(_comp_B == null)
+        if(trailingEffect == null)
         {
            
             // Retries the same take up to 100 times, stopping at the first non-null unit.
@@ -67,16 +67,16 @@ public class TrailingEffectPool : BaseBehavior
                 m_compPool.getList<TrailingEffect>().setTemplate(effect);
 
                 m_compPool.transform.position = m_transform.position;
-                _comp_B = m_compPool.takeUnit<TrailingEffect>();
+                trailingEffect = m_compPool.takeUnit<TrailingEffect>();
 
-                if(_comp_B != null)
+                if(trailingEffect != null)
                 {
                     Debug.LogError("循环次数............."+i);
                     break;
                 }
 
             }
-            if (_comp_B == null)
+            if (trailingEffect == null)
             {
                 return null;
             }
@@ -84,15 +84,15 @@ public class TrailingEffectPool : BaseBehavior
 
 
         // Returned inactive; the caller decides when to show it.
-        _comp_B.gameObject.SetActive(false);
+        trailingEffect.gameObject.SetActive(false);
 
-        _comp_B.m_transform.position = t.position;
-        _comp_B.m_transform.rotation = t.rotation;
+        trailingEffect.m_transform.position = t.position;
+        trailingEffect.m_transform.rotation = t.rotation;
       
 
         
 
-        return _comp_B;
+        return trailingEffect;
     }
 
     /// <summary>
