@@ -10,7 +10,7 @@ public class LoadScene : MonoBehaviour
     {
         // Loading is deferred to a coroutine so this scene gets at least one rendered frame before
         // the main scene replaces it.
-        StartCoroutine(LoadMian());
+        StartCoroutine(LoadMain());
     }
 
     // Update is called once per frame
@@ -18,7 +18,7 @@ public class LoadScene : MonoBehaviour
     {
 
     }
-    IEnumerator LoadMian()
+    IEnumerator LoadMain()
     {
         yield return new WaitForSeconds(0.1f);
         // Only loads if a scene named "Main" is in the build settings.

@@ -38,7 +38,7 @@ public class MainManager : MonoBehaviour
     private float _fullExp = 3000;
 
     public List<GameObject> bgBodyList = new List<GameObject>();
-    private int i;
+    private int bgIndex;
 
     public GameObject MusicOn;  //音乐开
     public GameObject MusicOff; //音乐关
@@ -70,8 +70,8 @@ public class MainManager : MonoBehaviour
     {
         // Works only on Android; the activity must define GameADprestrain, otherwise the Java call
         // fails.
-        AndroidJavaObject jo1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject activityContext = jo1.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject activityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
         activityContext.Call("GameADprestrain");  //预加载广告
 
         // The counter lives on ShowAdTool, so it keeps counting across returns to this scene; only
@@ -143,11 +143,11 @@ public class MainManager : MonoBehaviour
 
         // The upper bound is exclusive, so only the first two backgrounds can be picked; the list
         // needs at least two entries.
-        i = Random.Range(0, 2);
+        bgIndex = Random.Range(0, 2);
         foreach (var v in bgBodyList)
         {
             // Every other background is hidden, so exactly one stays visible.
-            if (v == bgBodyList[i])
+            if (v == bgBodyList[bgIndex])
                 v.SetActive(true);
             else
                 v.SetActive(false);

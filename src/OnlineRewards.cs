@@ -34,7 +34,7 @@ public class OnlineRewards : MonoBehaviour
     //已经获得的数量。
     private int _ZuanshiNum;
     //是否已经领取双倍奖励了。
-    private bool _isNoubleRewards;
+    private bool _isDoubleRewards;
 
     //时间点的索引
     private int _index;
@@ -125,7 +125,7 @@ public class OnlineRewards : MonoBehaviour
     {
         _DiamondNum = _diamondNum[_index];
         _OnlineDiamondNum.text = "钻石 x" + _DiamondNum;
-        _isNoubleRewards = false;
+        _isDoubleRewards = false;
         StartCoroutine(LoadOnlineRewards());
     }
 
@@ -147,10 +147,9 @@ public class OnlineRewards : MonoBehaviour
         OpenJiangli.SetActive(false);
         _ZuanshiNum = PlayerPrefs.GetInt("Diamond", 0);
         // The old and new totals are both passed so the diamond animation can run between them.
-        var t = _ZuanshiNum;
+        var before = _ZuanshiNum;
         _ZuanshiNum += _DiamondNum;
-        int nt = _ZuanshiNum;
-        MainManager.instance.MoveDiamond(t, nt);
+        MainManager.instance.MoveDiamond(before, _ZuanshiNum);
         // The next slot's duration is read after incrementing, so after the last claim
         // _timeList[5] is read and the list needs six entries.
         _index++;
@@ -164,13 +163,13 @@ public class OnlineRewards : MonoBehaviour
     {
         AudioManager.Instance.PlayAudioEffectA("dian-ji-ling-qu-yin-xiao", true);
         Debug.Log("视频" + transform.name + "OnlineRewards");
-        if(!_isNoubleRewards)
+        if(!_isDoubleRewards)
          { 
             // The video request goes through the current Android activity; the tag passed lets the
             // result be routed back to this object.
-            AndroidJavaClass n_jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject n_jo2 = n_jo.GetStatic<AndroidJavaObject>("currentActivity");
-            n_jo2.Call("showVideo",transform.name + "OnlineRewards");
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            jo.Call("showVideo",transform.name + "OnlineRewards");
          }
     }
     //视频回调
@@ -180,6 +179,6 @@ public class OnlineRewards : MonoBehaviour
         // Doubles whatever amount is pending. The flag set below stops further video requests.
         _DiamondNum *= 2;
         _OnlineDiamondNum.text = "钻石 x" + _DiamondNum;
-        _isNoubleRewards = true;
+        _isDoubleRewards = true;
     }
 }

@@ -42,8 +42,8 @@ public class WatchForDiamonds : MonoBehaviour
     {
         AudioManager.Instance.PlayAudioEffectA("dian-ji-ling-qu-yin-xiao", true);
         Debug.Log("视频"+this.transform.name+ "WatchForDiamonds");
-        AndroidJavaClass AndroidUnronStatus = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = AndroidUnronStatus.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showVideo", this.transform.name+ "WatchForDiamonds");
     }
     /// <summary>
@@ -97,10 +97,9 @@ public class WatchForDiamonds : MonoBehaviour
         // The total is saved before the animation starts, so the reward persists even if the
         // screen closes mid-animation. With _getDiamond 100, 250 counts up to 350.
         _diamond = PlayerPrefs.GetInt("Diamond", 0);
-        int x = _diamond;
+        int before = _diamond;
         _diamond += _getDiamond;
-        int y = _diamond;
         PlayerPrefs.SetInt("Diamond", _diamond);
-        StartCoroutine(LoadJiangliUI(x, y));
+        StartCoroutine(LoadJiangliUI(before, _diamond));
     }
 }

@@ -191,8 +191,8 @@ public class WatchForNewcar : MonoBehaviour
     public void Watched()
     {
         Debug.Log("视频" + this.transform.name + "WatchForNewcar");
-        AndroidJavaClass AndroidUnronStatus = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = AndroidUnronStatus.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // The identifier passed is this object's name followed by the script name.
         jo.Call("showVideo", this.transform.name + "WatchForNewcar");
     }
