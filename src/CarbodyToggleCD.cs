@@ -89,10 +89,10 @@ public class CarbodyToggleCD : MonoBehaviour
 			}
 				
 			
-			foreach (Toggle t1 in toggles)
+			foreach (Toggle tog in toggles)
 			{ 
 				
-				if (t1.isOn && t1 != toggle)
+				if (tog.isOn && tog != toggle)
 		 		  {					
 					  // A new selection restarts the one-second lock.
 					  timer = 0;

@@ -22,16 +22,16 @@ public class CheckCarbody : MonoBehaviour
         _carInfo = LocalData.instance.GetData(CarbodyIndex);
         // The body counts as owned if any of its colours has IsHave equal to 1. An empty IsHave
         // leaves it locked.
-        int a = 0;
+        int isHave = 0;
         foreach (int item in _carInfo.IsHave)
         {
             if(item==1)
             {
-                a = 1;
+                isHave = 1;
             }
         }
         // A locked body has both images dimmed to half grey and shows the lock overlay.
-        if (a == 0)
+        if (isHave == 0)
         {
             carImage.color = lowColor;
             CarImage.color = lowColor;

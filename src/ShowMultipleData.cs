@@ -54,9 +54,9 @@ public class ShowMultipleData : MonoBehaviour
 		    SliderDown.value = _currentNum;
 		    // Swaps the values so the normal slider shows the lower current value and the down
 		    // slider the higher one. Example: real 3, current 2 gives normal 2, down 3, text "-1".
-		    var i = SliderNormal.value;
+		    var temp = SliderNormal.value;
 		    SliderNormal.value = SliderDown.value;
-		    SliderDown.value = i;
+		    SliderDown.value = temp;
 	    }
 	    else
 	    {
@@ -101,9 +101,9 @@ public class ShowMultipleData : MonoBehaviour
 		    SliderUp.gameObject.SetActive(false);
 		    SliderDown.gameObject.SetActive(true);
 		    SliderDown.value = _currentNum;
-		    var i = SliderNormal.value;
+		    var temp = SliderNormal.value;
 		    SliderNormal.value = SliderDown.value;
-		    SliderDown.value = i;
+		    SliderDown.value = temp;
 	    }
 	    else
 	    {
