@@ -81,8 +81,8 @@ public class CurrentLocalData : MonoBehaviour
             localCurrentCarInfoData = new List<CurrentCarInfo>();
             // Each field is parsed from its string form with int.Parse, so a non-integer value
             // throws.
-            JsonData jsontest1 = JsonMapper.ToObject(msg);
-            foreach (JsonData item in jsontest1)
+            JsonData savedList = JsonMapper.ToObject(msg);
+            foreach (JsonData item in savedList)
             {
                 CurrentCarInfo info = new CurrentCarInfo();
                 info.Index = int.Parse(item["Index"].ToString());

@@ -188,19 +188,19 @@ public class GameData
         Save();
     }
 
-    public bool GetBool(string key, bool defauleValue = false)
+    public bool GetBool(string key, bool defaultValue = false)
     {
-        return GetBool2(key, defauleValue);
+        return GetBool2(key, defaultValue);
     }
 
-    public bool GetBool2(string key, bool defauleValue = false)
+    public bool GetBool2(string key, bool defaultValue = false)
     {
         string value = null;
         if (_dictStrData.TryGetValue(key, out value))
         {
             return bool.Parse(value);
         }
-        return defauleValue;
+        return defaultValue;
     }
 
     public void SaveTime(string _myTime)
@@ -214,8 +214,7 @@ public class GameData
     {
         get
         {
-            string myTimer = PlayerPrefs.GetString(myTime);
-            return myTimer;
+            return PlayerPrefs.GetString(myTime);
         }
     }
 

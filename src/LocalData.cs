@@ -77,9 +77,7 @@ public class LocalData : MonoBehaviour
         {
             localCarInfoData = new List<CarInfo>();
             //解析Json格式数据
-            LitJson.JsonData jd = LitJson.JsonMapper.ToObject(Data_json_ge);
-
-            LitJson.JsonData _Info = jd;
+            LitJson.JsonData _Info = LitJson.JsonMapper.ToObject(Data_json_ge);
             for (int i = 0; i < _Info.Count; i++)
             {
                 CarInfo _localCarInfo = new CarInfo();

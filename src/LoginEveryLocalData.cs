@@ -77,9 +77,7 @@ public class LoginEveryLocalData : MonoBehaviour
         {
             localLoginEveryDayInfoData = new List<LoginEveryDayInfo>();
             //解析Json格式数据
-            JsonData jd = JsonMapper.ToObject(Data_json_ge);
-
-            JsonData _Info = jd;
+            JsonData _Info = JsonMapper.ToObject(Data_json_ge);
             for (int i = 0; i < _Info.Count; i++)
             {
                 LoginEveryDayInfo _localLoginEveryDayInfo = new LoginEveryDayInfo();

@@ -22,7 +22,7 @@ public class Net : MonoBehaviour
     public string nickName = "-1";
     public string url = "https://api.ranks.example/ranks/";
     public delegate void WebRequestBack(string ssid);
-    WebRequestBack onReciver;
+    WebRequestBack onReceiver;
     void Awake()
     {
         _Instance = this;
@@ -42,9 +42,9 @@ public class Net : MonoBehaviour
     /// including a network failure, is only logged. The callback is held in a field, so overlapping
     /// sends all report to the latest one.
     /// </summary>
-    public IEnumerator Send(string dic, WebRequestBack reciver)
+    public IEnumerator Send(string dic, WebRequestBack receiver)
     {
-        this.onReciver = reciver;
+        this.onReceiver = receiver;
         UnityWebRequest request = new UnityWebRequest(url, "POST");
         byte[] bytes = Encoding.Default.GetBytes(dic);
         request.uploadHandler = new UploadHandlerRaw(bytes);
@@ -55,9 +55,9 @@ public class Net : MonoBehaviour
         if (request.responseCode == 200)
         {
             string value = request.downloadHandler.text;
-            if (onReciver != null)
+            if (onReceiver != null)
             {
-                onReciver(value);
+                onReceiver(value);
             }
         }
         else
@@ -72,20 +72,20 @@ public class Net : MonoBehaviour
     public void Login()
     {
         LoginJson dic = new LoginJson();
-        dic.rpc = 101;
+        dic.rpc = (int)RPC.Login;
         dic.deviceID = deviceID;
         dic.avatarID = avatarID;
         dic.nickName = nickName;
         Dictionary<string, LoginJson> data = new Dictionary<string, LoginJson>();
         data.Add("data", dic);
         // Produces {"data":{"rpc":101,"deviceID":...,"avatarID":...,"nickName":...}}.
-        string seding = JsonMapper.ToJson(data);
-        StartCoroutine(Send(seding, LoginReciver));
+        string sending = JsonMapper.ToJson(data);
+        StartCoroutine(Send(sending, LoginReceiver));
     }
-    public void LoginReciver(string str)
+    public void LoginReceiver(string str)
     {
         JsonData s = JsonMapper.ToObject(str);
-        JsonData json = (JsonData)s["data"].ToString();
+        JsonData json = s["data"].ToString();
         if (json != null)
         {
             JsonData avatarID = s["data"]["avatarID"];

@@ -44,7 +44,7 @@ namespace JalveTia.Pool
 
             if (unit == null)
             {
-                unit = (object)createNewUnit<UT>() as UT;
+                unit = createNewUnit<UT>() as UT;
                 if (unit == null)
                 {
                     return null;
@@ -72,7 +72,7 @@ namespace JalveTia.Pool
                 return true;
             }
             // A destroyed Unity object is still referenced but compares equal to null.
-            UnityEngine.Object obj = (object)unit as UnityEngine.Object;
+            UnityEngine.Object obj = unit as UnityEngine.Object;
             return !ReferenceEquals(obj, null) && obj == null;
         }
 
