@@ -486,8 +486,7 @@ public class GameManager : MonoBehaviour
         {
             // Floors the tweened float so the label shows whole numbers, e.g. 37.8 during a 0 to
             // 100 count shows "37".
-            double a = System.Math.Floor(value);
-            t.text = a.ToString();
+            t.text = System.Math.Floor(value).ToString();
         }, mOldScore, newScore, time));
     }
 

@@ -54,10 +54,10 @@ public class LocalData : MonoBehaviour
 
     public void ChangeLocalData()
     {
-        string Data_json_ge = GameData.Instance.GetString("CarInfoConfigData", string.Empty);
+        string savedJson = GameData.Instance.GetString("CarInfoConfigData", string.Empty);
 
         // An empty string means nothing has been saved yet.
-        if (Data_json_ge == string.Empty)
+        if (savedJson == string.Empty)
         {
             localCarInfoData = new List<CarInfo>();
 
@@ -77,7 +77,7 @@ public class LocalData : MonoBehaviour
         {
             localCarInfoData = new List<CarInfo>();
             //解析Json格式数据
-            LitJson.JsonData _Info = LitJson.JsonMapper.ToObject(Data_json_ge);
+            LitJson.JsonData _Info = LitJson.JsonMapper.ToObject(savedJson);
             for (int i = 0; i < _Info.Count; i++)
             {
                 CarInfo _localCarInfo = new CarInfo();

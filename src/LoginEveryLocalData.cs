@@ -54,11 +54,11 @@ public class LoginEveryLocalData : MonoBehaviour
 
     public void ChangeLocalData()
     {
-        string Data_json_ge = GameData.Instance.GetString("LoginEveryDayInfoConfigData", string.Empty);
+        string savedJson = GameData.Instance.GetString("LoginEveryDayInfoConfigData", string.Empty);
 
         // Nothing is saved yet, so the config entries are copied and persisted. An empty config
         // saves nothing and is retried next launch.
-        if (Data_json_ge == string.Empty)
+        if (savedJson == string.Empty)
         {
             localLoginEveryDayInfoData = new List<LoginEveryDayInfo>();
 
@@ -77,7 +77,7 @@ public class LoginEveryLocalData : MonoBehaviour
         {
             localLoginEveryDayInfoData = new List<LoginEveryDayInfo>();
             //解析Json格式数据
-            JsonData _Info = JsonMapper.ToObject(Data_json_ge);
+            JsonData _Info = JsonMapper.ToObject(savedJson);
             for (int i = 0; i < _Info.Count; i++)
             {
                 LoginEveryDayInfo _localLoginEveryDayInfo = new LoginEveryDayInfo();

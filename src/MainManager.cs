@@ -197,8 +197,7 @@ public class MainManager : MonoBehaviour
         mScoreSequence.Kill(true);
         mScoreSequence = DOTween.Sequence();
         mScoreSequence.Append(DOTween.To(value => {
-            float _v = Mathf.Floor(value);
-            t.text = _v + string.Empty;
+            t.text = Mathf.Floor(value) + string.Empty;
         }, mOldScore, newScore, time));
     }
 

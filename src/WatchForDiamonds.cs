@@ -86,8 +86,7 @@ public class WatchForDiamonds : MonoBehaviour
         {
             // The tween passes through fractional values, so Floor keeps the label on whole
             // diamonds.
-            float n = Mathf.Floor(value);
-            t.text = n + string.Empty;
+            t.text = Mathf.Floor(value) + string.Empty;
         }, mOldScore, newScore, time));
 
     }
